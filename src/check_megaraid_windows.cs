@@ -149,6 +149,10 @@ namespace check_megaraid_windows
                     }
                 }
 
+                // start the timeout timer
+                timer.Interval = timeout * 1000;
+                timer.Enabled = true;
+
                 string output;
                 string result;
 
