@@ -9,6 +9,7 @@ using Xunit;
 // status line and exit code. MegaCli is the stand-in in stubs/, fed a state file of the test's own.
 public class PluginTests
 {
+    static readonly string Plugin = Setting("Plugin");
     static readonly string Stub = Setting("Stub");
     static readonly string[] Codes = { "OK", "WARNING", "CRITICAL", "UNKNOWN" };
 
@@ -25,7 +26,7 @@ public class PluginTests
     static (int Code, string Output) Run(string? state, params string[] args)
     {
         var info = new ProcessStartInfo("mono") { RedirectStandardOutput = true };
-        info.ArgumentList.Add(Setting("Plugin"));
+        info.ArgumentList.Add(Plugin);
         foreach (var arg in args)
         {
             info.ArgumentList.Add(arg);
