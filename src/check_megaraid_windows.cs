@@ -277,6 +277,11 @@ namespace check_megaraid_windows
                     }
                 }
 
+                if (result == null)
+                {
+                    ExitToNagios(UNKNOWN, "UNKNOWN: Nothing found to check for action " + action);
+                }
+
                 // cut off last " - " characters
                 result = result.Substring(0, result.Length - 3);
 
