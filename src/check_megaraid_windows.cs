@@ -94,15 +94,13 @@ namespace check_megaraid_windows
 		public static void Main(string[] args)
 		{
 
-            string line;
             string[] paramPair;
 
             try
             {
                 //** Handle plugin arguments
-                foreach (string argument in args)
+                foreach (string line in args)
                 {
-                    line = argument;
                     // Options match by prefix and are case-insensitive. The value is the text
                     // after the first '=' and up to the next one. An argument without '=' throws
                     // IndexOutOfRangeException, which is reported as UNKNOWN.
@@ -305,20 +303,17 @@ namespace check_megaraid_windows
 		// **** Functions
 		public static void parsePdList(string output)
 		{
-			string line;
 			// The output is split on CRLF only. Lines ending in a bare LF would not be split and
 			// would fail to match the anchored patterns.
-			string[] engines = Strings.Split(output, "\r\n", -1, Microsoft.VisualBasic.CompareMethod.Binary);
+			string[] lines = Strings.Split(output, "\r\n", -1, Microsoft.VisualBasic.CompareMethod.Binary);
 
 			// storage stays null until the first block header. A field line that came before a
 			// header would throw NullReferenceException.
 			Dictionary<string, string> storage = null;
 			string lastAdapter = null;
 
-			foreach (string engine  in engines)
+			foreach (string line in lines)
 			{
-				line = engine;
-
 				// save last adapter num
 				if (Regex.IsMatch(line, "Adapter #[0-9]"))
 				{
@@ -388,15 +383,12 @@ namespace check_megaraid_windows
 
 		public static void parseLdInfo(string output)
 		{
-			string line;
-			string[] logdrives = Strings.Split(output, "\r\n", -1, Microsoft.VisualBasic.CompareMethod.Binary);
+			string[] lines = Strings.Split(output, "\r\n", -1, Microsoft.VisualBasic.CompareMethod.Binary);
 
 			Dictionary<string, string> storage = null;
 
-			foreach (string drive  in logdrives)
+			foreach (string line in lines)
 			{
-				line = drive;
-
 				// start new object
 				if (Regex.IsMatch(line, "Virtual Drive: [0-9]*"))
 				{
@@ -436,16 +428,13 @@ namespace check_megaraid_windows
 
 		public static void parseAdpInfo(string output)
 		{
-			string line;
-			string[] engines = Strings.Split(output, "\r\n", -1, Microsoft.VisualBasic.CompareMethod.Binary);
+			string[] lines = Strings.Split(output, "\r\n", -1, Microsoft.VisualBasic.CompareMethod.Binary);
 
 			Dictionary<string, string> storage = null;
 
 			// Adapter Section
-			foreach (string engine  in engines)
+			foreach (string line in lines)
 			{
-				line = engine;
-
 				// start new adapter object
 				if (Regex.IsMatch(line, @"\s*Adapter #[0-9]*"))
 				{
