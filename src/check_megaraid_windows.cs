@@ -62,17 +62,14 @@ namespace check_megaraid_windows
             [MethodImpl(MethodImplOptions.Synchronized)]
             set 
             {
-                // This is the same method that gets added and removed. The -= finds it because
-                // delegates compare by target and method.
-                ElapsedEventHandler TimerElapsedEventHandler = pluginTimedout;
-                if ((_timer != null)) 
+                if (_timer != null) 
                 {
-                    _timer.Elapsed -= TimerElapsedEventHandler;
+                    _timer.Elapsed -= pluginTimedout;
                 }
                 _timer = value;
-                if ((_timer != null)) 
+                if (_timer != null) 
                 {
-                    _timer.Elapsed += TimerElapsedEventHandler;
+                    _timer.Elapsed += pluginTimedout;
                 }
             }
         }
