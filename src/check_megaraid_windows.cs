@@ -587,11 +587,11 @@ namespace check_megaraid_windows
         public static void PrintHelp()
         {
             Console.WriteLine();
-            Console.WriteLine("check_megaraid_windows - 1.1");
-            Console.WriteLine("Copyright (C) 2014 SydeLin GmbH, Germany");
-            Console.WriteLine("Report Bugs to:info@plugin-vendor.example");
+            Console.WriteLine(PROGRAMNAME + " - " + VERSION);
+            Console.WriteLine("Copyright (C) 2014 " + AUTHOR);
+            Console.WriteLine("Report Bugs to:" + EMAIL);
             Console.WriteLine();
-            Console.WriteLine("check_megaraid_windows plugin for Nagios. Monitors integrity of a RAID System with megacli");
+            Console.WriteLine(PROGRAMNAME + " plugin for Nagios. Monitors integrity of a RAID System with megacli");
             Console.WriteLine();
             Console.WriteLine("Usage:");
             Console.WriteLine("     path     - Full path to megacli.exe (required)");
@@ -607,9 +607,9 @@ namespace check_megaraid_windows
         public static void PrintUsage()
         {
             Console.WriteLine();
-            Console.WriteLine("check_megaraid_windows path=<Path to megacli.exe>\r\n");
-            Console.WriteLine("Copyright (C) 2014 SydeLin GmbH, Germany");
-            Console.WriteLine("Report Bugs to:info@plugin-vendor.example");
+            Console.WriteLine(PROGRAMNAME + " path=<Path to megacli.exe>\r\n");
+            Console.WriteLine("Copyright (C) 2014 " + AUTHOR);
+            Console.WriteLine("Report Bugs to:" + EMAIL);
             // Usage ends with the UNKNOWN code and an empty message, so the check never reports
             // OK.
             ExitToNagios(UNKNOWN, null); 
@@ -618,9 +618,9 @@ namespace check_megaraid_windows
         public static void PrintVersion()
         {
             Console.WriteLine();
-            Console.WriteLine("check_megaraid_windows - 1.1");
-            Console.WriteLine("Copyright (C) 2014 SydeLin GmbH, Germany");
-            Console.WriteLine("Report Bugs to:info@plugin-vendor.example");
+            Console.WriteLine(PROGRAMNAME + " - " + VERSION);
+            Console.WriteLine("Copyright (C) 2014 " + AUTHOR);
+            Console.WriteLine("Report Bugs to:" + EMAIL);
             // Version ends with the UNKNOWN code and an empty message, so the check never reports
             // OK.
             ExitToNagios(UNKNOWN, null);
